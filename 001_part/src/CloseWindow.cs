@@ -1,0 +1,21 @@
+[System.Serializable]
+public partial class CloseWindow : UnityEngine.MonoBehaviour
+{
+	public virtual void Start () {
+	}
+
+	public virtual void Update () {
+	}
+
+	/// <summary>
+	/// Hides the window and its modal backdrop together, so neither stays visible without the
+	/// other.
+	/// </summary>
+	public virtual void OnClick () {
+		window.SetActiveRecursively(false);
+		modalDialog.SetActiveRecursively(false);
+	}
+
+	public virtual void Main () {
+	}
+}

@@ -1,0 +1,20 @@
+[System.Serializable]
+public partial class OpenWindow : UnityEngine.MonoBehaviour
+{
+	public virtual void Start () {
+	}
+
+	public virtual void Update () {
+	}
+
+	/// <summary>
+	/// Activates the window and its children along with the modal backdrop, always as a pair.
+	/// </summary>
+	public virtual void OnClick () {
+		window.SetActiveRecursively(true);
+		modalDialog.SetActiveRecursively(true);
+	}
+
+	public virtual void Main () {
+	}
+}

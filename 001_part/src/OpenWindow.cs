@@ -1,6 +1,9 @@
 [System.Serializable]
 public partial class OpenWindow : UnityEngine.MonoBehaviour
 {
+	public UnityEngine.GameObject window;
+	public UnityEngine.GameObject modalDialog;
+
 	public virtual void Start () {
 	}
 

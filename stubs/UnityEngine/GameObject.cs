@@ -133,7 +133,7 @@ namespace UnityEngine {
 	}
 
 	public class Camera : Component {
-		public static Camera main => GameObject.all.Find (o => o.tag == "MainCamera" && o.activeInHierarchy)?.GetComponent<Camera> ();
+		public static Camera main => PlayerLoop.Active<Camera> ().Find (camera => camera.tag == "MainCamera");
 		// The screen point is taken as the world's x and y, looking along z.
 		public Ray ScreenPointToRay (Vector3 position) => new Ray { origin = position };
 	}

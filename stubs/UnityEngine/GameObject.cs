@@ -89,15 +89,18 @@ namespace UnityEngine {
 
 	public class Animation : Component {
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
-		AnimationState playing;
+		AnimationState playing, fading;
+		float fadeLeft;
 
 		public AnimationState this[string name] => states[name];
 		public bool isPlaying => playing != null;
-		public bool IsPlaying (string name) => playing?.name == name;
+		// A clip that CrossFade replaces still plays while it fades out.
+		public bool IsPlaying (string name) => playing?.name == name || fading?.name == name;
 		public AnimationClip GetClip (string name) => states[name].clip;
 		public void AddClip (AnimationClip clip, string name) => states[name] = new AnimationState { name = name, clip = clip };
 
 		public void CrossFade (string name) {
+			(fading, fadeLeft) = (playing, 0.3f);
 			playing = states[name];
 			playing.time = 0;
 			Console.WriteLine (gameObject.name + " plays " + name);
@@ -107,10 +110,11 @@ namespace UnityEngine {
 
 		public void Stop () {
 			if (playing != null) Console.WriteLine (gameObject.name + " stops " + playing.name);
-			playing = null;
+			playing = fading = null;
 		}
 
 		internal void Advance (float deltaTime) {
+			if ((fadeLeft -= deltaTime) <= 1e-4f) fading = null;
 			if (playing != null && (playing.time += deltaTime) >= playing.clip.length - 1e-4f && playing.wrapMode != WrapMode.Loop) Stop ();
 		}
 	}

@@ -47,7 +47,10 @@ public class JobTests : IDisposable {
 		Assert.False (JavaSide.listening);
 		Run ("wait 0.1");
 		Assert.True (JavaSide.listening);
-		Assert.Contains ("Avatar stops Talking", Run ("hush"));
+		// Listening resumes once, not once more for each frame that Idle takes to fade out.
+		var after = Run ("hush", "wait 1");
+		Assert.Contains ("Avatar stops Talking", after);
+		Assert.DoesNotContain ("listening", after);
 	}
 
 	[Theory]

@@ -42,9 +42,9 @@ public class AvatarManager : MonoBehaviour {
 		isPlaying = audioRecorderActivityJavaClass.CallStatic<bool>("isAppPlaying");
 		
 		if (isPlaying) {
-			if(avatar.animation.IsPlaying("Idle")){
+			if(avatar.animation.IsPlaying("Idle") && !avatar.animation.IsPlaying("Talking")){
 				// Starting only from Idle keeps a touch reaction that is already playing from
-				// being cut off.
+				// being cut off; Idle still plays while it fades out into Talking.
 				StartCoroutine(PlayTalkAnim());
 			}
 		} else {

@@ -90,17 +90,16 @@ namespace UnityEngine {
 	public class Animation : Component {
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
 		AnimationState playing, fading;
-		float fadeLeft;
 
 		public AnimationState this[string name] => states[name];
 		public bool isPlaying => playing != null;
-		// A clip that CrossFade replaces still plays while it fades out.
-		public bool IsPlaying (string name) => playing?.name == name || fading?.name == name;
+		// A clip that CrossFade replaces still plays while it fades out, the new clip's first 0.3 s.
+		public bool IsPlaying (string name) => playing?.name == name || fading?.name == name && playing.time < 0.3f - 1e-4f;
 		public AnimationClip GetClip (string name) => states[name].clip;
 		public void AddClip (AnimationClip clip, string name) => states[name] = new AnimationState { name = name, clip = clip };
 
 		public void CrossFade (string name) {
-			(fading, fadeLeft) = (playing, 0.3f);
+			fading = playing;
 			playing = states[name];
 			playing.time = 0;
 			Console.WriteLine (gameObject.name + " plays " + name);
@@ -114,7 +113,6 @@ namespace UnityEngine {
 		}
 
 		internal void Advance (float deltaTime) {
-			if ((fadeLeft -= deltaTime) <= 1e-4f) fading = null;
 			if (playing != null && (playing.time += deltaTime) >= playing.clip.length - 1e-4f && playing.wrapMode != WrapMode.Loop) Stop ();
 		}
 	}

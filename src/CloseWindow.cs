@@ -1,5 +1,5 @@
 [System.Serializable]
-public partial class CloseWindow : UnityEngine.MonoBehaviour
+public class CloseWindow : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GameObject window;
 	public UnityEngine.GameObject modalDialog;

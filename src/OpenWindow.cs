@@ -1,5 +1,5 @@
 [System.Serializable]
-public partial class OpenWindow : UnityEngine.MonoBehaviour
+public class OpenWindow : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GameObject window;
 	public UnityEngine.GameObject modalDialog;
